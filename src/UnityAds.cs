@@ -1,0 +1,24 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+    public class UnityAds : MonoBehaviour
+    {
+        public static UnityAds instance;
+        [SerializeField] string gameID = "YOUR_GAME_ID";
+       
+        void Awake()
+        {
+            instance = this;
+            // Survives scene loads; each Awake overwrites instance, so the newest copy wins.
+            DontDestroyOnLoad(this);
+        }
+      
+        public void ShowAd(string zone = "")
+        {
+            // An empty zone becomes null.
+            if (string.Equals(zone, string.Empty))
+                zone = null;
+        }
+
+}
