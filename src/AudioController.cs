@@ -54,7 +54,7 @@ public class AudioController : MonoBehaviour
 
         audioSource = GetComponent<AudioSource>();
 
-        GlobalValue_pelvetec.AllSoundPlay = true;
+        GlobalValue.AllSoundPlay = true;
 
         // Sound is on by default (1). The preference is read only when the instance starts in
         // "3.Start".
@@ -80,7 +80,7 @@ public class AudioController : MonoBehaviour
         if (SceneManager.GetActiveScene().name == "3.Start"
             ||SceneManager.GetActiveScene().name == "1.Home")
         {
-            if (GlobalValue_pelvetec.AllSoundPlay)
+            if (GlobalValue.AllSoundPlay)
             {
                 if (GameObject.Find("Main Camera").GetComponent<AudioSource>() != null)//部分游戏没有
                 {

@@ -20,7 +20,7 @@ public class UI : MonoBehaviour
     {
 
         // Both reward-video buttons are shown only when VideoAppear is 1.
-        if (GlobalValue_pelvetec.VideoAppear == 1)
+        if (GlobalValue.VideoAppear == 1)
         {
             GameOverVideoIsReward.SetActive(true);
             MenuVideoIsReward.SetActive(true);

@@ -90,7 +90,7 @@ public class jUI : MonoBehaviour {
 
 		//游戏内视频广告是否弹出
 
-		if (GlobalValue_pelvetec.VideoAppear==1) {
+		if (GlobalValue.VideoAppear==1) {
 
 			// Only exactly 1 shows the button; any other value hides it.
 			VideoBtn.gameObject.SetActive (true);
@@ -105,7 +105,7 @@ public class jUI : MonoBehaviour {
 
 		//游戏内评论广告是否弹出
 
-		if (GlobalValue_pelvetec.CommentAppear==1) {
+		if (GlobalValue.CommentAppear==1) {
 
 			CommentBtn.gameObject.SetActive (true);
 

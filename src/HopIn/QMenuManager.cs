@@ -115,14 +115,14 @@ namespace HopIn
 		void Start()
 		{
             // A flag equal to 1 shows its buttons; any other value hides them.
-            if (GlobalValue_pelvetec.CommentAppear == 1)
+            if (GlobalValue.CommentAppear == 1)
             {
                 comment.SetActive(true);
             }
             else {
                 comment.SetActive(false);
             }
-            if (GlobalValue_pelvetec.VideoAppear == 1)
+            if (GlobalValue.VideoAppear == 1)
             {
                 video.SetActive(true);
                 HopInVideoIsReward.SetActive(true);

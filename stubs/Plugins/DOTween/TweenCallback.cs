@@ -1,0 +1,5 @@
+// Replacement for DOTween's TweenCallback: what a tween calls when it completes.
+namespace DG.Tweening
+{
+    public delegate void TweenCallback();
+}

@@ -1,0 +1,39 @@
+// Stand-in for Unity's Renderer: the enabled flag, and material, which gives this renderer its own copy
+// of the shared material the first time it is read.
+namespace UnityEngine
+{
+    public class Renderer : Component
+    {
+        public bool enabled = true;
+        private Material shared;
+        [System.NonSerialized] private bool ownsMaterial;
+
+        public Material sharedMaterial
+        {
+            get { return shared; }
+            set
+            {
+                shared = value;
+                ownsMaterial = false;
+            }
+        }
+
+        public Material material
+        {
+            get
+            {
+                if (!ownsMaterial)
+                {
+                    shared = shared == null ? new Material() : new Material(shared);
+                    ownsMaterial = true;
+                }
+                return shared;
+            }
+            set
+            {
+                shared = value;
+                ownsMaterial = true;
+            }
+        }
+    }
+}

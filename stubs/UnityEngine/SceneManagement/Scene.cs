@@ -1,0 +1,16 @@
+// Stand-in for Unity's Scene: the active scene's name and build index.
+namespace UnityEngine.SceneManagement
+{
+    public struct Scene
+    {
+        internal Scene(string name, int buildIndex)
+        {
+            this.name = name;
+            this.buildIndex = buildIndex;
+        }
+
+        public string name { get; private set; }
+
+        public int buildIndex { get; private set; }
+    }
+}
