@@ -40,11 +40,6 @@ namespace UnityEngine
             get { return new Color(0f, 0f, 0f, 1f); }
         }
 
-        public static Color clear
-        {
-            get { return new Color(0f, 0f, 0f, 0f); }
-        }
-
         public static bool operator ==(Color lhs, Color rhs)
         {
             float dr = lhs.r - rhs.r;
