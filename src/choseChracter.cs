@@ -67,8 +67,9 @@ public class choseChracter : MonoBehaviour
         }
 
         // Shifts the whole row left 1.5 at a time until that object sits at x 0, so a jelly at 3
-        // needs two steps. The exact comparison depends on every x being a multiple of 1.5.
-        while (jelly[i].transform.position.x != 0)
+        // needs two steps. The exact comparison depends on every x being a multiple of 1.5. With
+        // nothing saved, i ends past the list and the row stays as it is.
+        while (i < jelly.Count && jelly[i].transform.position.x != 0)
         {
             for (int j = 0; j < jelly.Count; j++)
             {
