@@ -26,6 +26,8 @@ public class cameraFollow : MonoBehaviour
         coinsText = GameObject.Find("coins").GetComponent<Text>();
         if (count == 0)
         {
+            // tapToPlay colours the score text from colorRandom, so it holds the theme used.
+            colorRandom = count;
             colorThePods(count);
             count++;
         }
