@@ -34,7 +34,8 @@ public class ButtonCanvas : MonoBehaviour
     }
     public void SoundOnandOff()
     {
-        // When soundOn is true the sound is muted; otherwise the volume is set to 0.8.
+        // Each press flips soundOn: when it is true the sound is muted; otherwise the volume is set to 0.8.
+        soundOn = !soundOn;
         if (soundOn)
         {
             FindObjectOfType < AdMobManager>().audioManager.volume = 0;
