@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.Advertisements;
 
 
     public class UnityAds : MonoBehaviour
@@ -12,6 +13,7 @@ using UnityEngine.UI;
             instance = this;
             // Survives scene loads; each Awake overwrites instance, so the newest copy wins.
             DontDestroyOnLoad(this);
+            Advertisement.Initialize(gameID);
         }
       
         public void ShowAd(string zone = "")
@@ -19,6 +21,7 @@ using UnityEngine.UI;
             // An empty zone becomes null.
             if (string.Equals(zone, string.Empty))
                 zone = null;
+            Advertisement.Show(zone);
         }
 
 }
