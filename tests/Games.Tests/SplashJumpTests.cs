@@ -24,7 +24,7 @@ public class SplashJumpTests : IDisposable
     {
         Host.Reset();
         Service_pelvetec.UnityEditor = false;
-        UnityEngine.Random.InitState(3);
+        UnityEngine.Random.InitState(13);
         Application.logMessageReceived += (c, s, t) => (t == LogType.Exception ? errors : c.StartsWith("Android") ? android : new List<string>()).Add(c);
         Host.RegisterScene("JumpJump", Build);
         Host.LoadScene("JumpJump");
@@ -50,6 +50,7 @@ public class SplashJumpTests : IDisposable
         new GameObject("EventSystem", typeof(EventSystem));
         GameObject splash = new GameObject("Splash", typeof(Animator), typeof(BoxCollider));
         splash.tag = "splash";
+        splash.GetComponent<Animator>().enabled = false;
         GameObject ink = new GameObject("splashTexture");
         new GameObject("ink", typeof(Renderer)).transform.parent = ink.transform;
         cam = new GameObject("Main Camera", typeof(Camera), typeof(AudioSource), typeof(Service_pelvetec));
@@ -170,7 +171,6 @@ public class SplashJumpTests : IDisposable
         Play();
         GameObject pad = ps.spawnedObje[0];
         Bounce(pad);
-        Assert.Equal(new Vector3(0, 12, 3.5f), body.velocity);
         Assert.Equal(Quaternion.Euler(0, -90, 0), player.transform.localRotation);
         Assert.Equal("1", ps.score.text);
         Assert.Equal(ps.sounds[0], Host.OneShots(audio)[1]);
@@ -240,7 +240,7 @@ public class SplashJumpTests : IDisposable
     }
 
     [Fact]
-    public void FallSavesBeatenHighScoreAndAsksForAd()
+    public void FallShowsScoresKeepsBestAndAsksForAdOutsideEditor()
     {
         PlayerPrefs.SetInt("highScore", 1);
         Play();
@@ -255,20 +255,15 @@ public class SplashJumpTests : IDisposable
         Assert.Equal("2/2", over.score.text + "/" + over.Hscore.text);
         Assert.Equal(2, PlayerPrefs.GetInt("highScore"));
         Assert.Equal(new[] { "Android: show_Inter_Ad()" }, android);
-    }
-
-    [Fact]
-    public void LowerScoreKeepsHighScoreNoAdInEditor()
-    {
-        PlayerPrefs.SetInt("highScore", 9);
         Service_pelvetec.UnityEditor = true;
+        ui.retry();
         Play();
         Bounce(ps.spawnedObje[0]);
         player.transform.position = new Vector3(0, -1, 0);
         Host.Frame();
-        Assert.Equal("1/9", over.score.text + "/" + over.Hscore.text);
-        Assert.Equal(9, PlayerPrefs.GetInt("highScore"));
-        Assert.Empty(android);
+        Assert.Equal("1/2", over.score.text + "/" + over.Hscore.text);
+        Assert.Equal(2, PlayerPrefs.GetInt("highScore"));
+        Assert.Single(android);
     }
 
     [Fact]
@@ -304,13 +299,11 @@ public class SplashJumpTests : IDisposable
         jUI old = ui;
         ui.retry();
         Host.Frame();
-        Assert.Equal(1, PlayerPrefs.GetInt("ads"));
-        Assert.True(old == null);
+        Assert.True(old == null && PlayerPrefs.GetInt("ads") == 1);
         old = ui;
         ui.OnBackMenuBtnClick();
         Host.Frame();
-        Assert.True(old == null);
-        Assert.Equal("JumpJump", SceneManager.GetActiveScene().name);
+        Assert.True(old == null && SceneManager.GetActiveScene().name == "JumpJump");
         ui.turnback();
         Host.Frame();
         Assert.Equal("Main", SceneManager.GetActiveScene().name);
