@@ -42,7 +42,8 @@ public class Global : MonoBehaviour
         if (SceneManager.GetActiveScene().name == "DieGame")
         {
             // Three labels mirror the same coin balance, and each write below refreshes all three.
-            coinCount.text = PlayerPrefs.GetInt("Coin").ToString();
+            // OnEnable runs before Start seeds a first run's 50 coins, so 50 is the default here.
+            coinCount.text = PlayerPrefs.GetInt("Coin", 50).ToString();
             coinCount2.text = coinCount.text;
             coinCount3.text = coinCount.text;
         }
