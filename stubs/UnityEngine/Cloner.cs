@@ -95,7 +95,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || f.IsInitOnly)
+                    if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || f.IsInitOnly)
                     {
                         continue;
                     }

@@ -200,13 +200,13 @@ public class SplashJumpTests : IDisposable
         Host.PressMouseButton(0);
         Host.Frame();
         Assert.Equal(Vector3.zero, body.velocity);
-        var way = new Dictionary<string, Vector3> { ["forward"] = Vector3.forward, ["back"] = Vector3.back, ["right"] = Vector3.right, ["left"] = Vector3.left };
+        var way = new Dictionary<string, Vector3> { ["forward"] = Vector3.forward, ["back"] = -Vector3.forward, ["right"] = -Vector3.left, ["left"] = Vector3.left };
         int drop = 0;
         for (int n = 3; n < 13; n++)
         {
             GameObject last = ps.spawnedObje[n - 1], pad = ps.spawnedObje[n];
             Vector3 step = pad.transform.position - last.transform.position;
-            float space = Vector3.Dot(step, way[last.name]);
+            float space = step.x * way[last.name].x + step.z * way[last.name].z;
             Assert.InRange(space, 1.6f, 2.3f);
             Assert.Equal(space * way[last.name], step);
             Assert.NotEqual(Vector3.zero, way[pad.name] + way[last.name]);
