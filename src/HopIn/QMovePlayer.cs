@@ -241,8 +241,9 @@ namespace HopIn
 		}
 
         /// <summary>
-        /// Play is frozen and the ball hidden behind the hurt effect before the camera follow
-        /// stops. The sound and OnGameOver come last.
+        /// Play is frozen and the ball hidden behind the hurt effect. The sound and OnGameOver
+        /// come last; QMoveCamera stays enabled, so its ShakeCamera runs and it follows again
+        /// after a restart.
         /// </summary>
         private void GameOver()
         {
@@ -257,8 +258,6 @@ namespace HopIn
 			spriteRenHurtsEff.enabled = true;
 			animHurtsEff.SetBool("IsHurt", true);
 
-            // Camera.main must carry a QMoveCamera.
-            Camera.main.GetComponent<QMoveCamera>().enabled = false;
             QAudioManager.instance.PlayGameOver();
 
 			if (OnGameOver != null)
