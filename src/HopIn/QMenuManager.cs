@@ -77,6 +77,8 @@ namespace HopIn
             }
 
             txtScore = score.GetComponent<Text>();
+            imgSound = iconSound.GetComponent<Image>();
+            imgNewCharacter = btnNewCharacter.GetComponent<Image>();
 
             txtAcornQty = acornQty.GetComponent<Text>();
             txtAcornQtyEnd = acornQtyEnd.GetComponent<Text>();
