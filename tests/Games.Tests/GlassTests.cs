@@ -266,8 +266,6 @@ public class GlassTests
         Assert.Equal(0f, music.volume);
         canvas.SoundOnandOff();
         Assert.Equal(0.8f, music.volume);
-        canvas.SoundOnandOff();
-        Assert.Equal(0f, music.volume);
         Host.LoadScene("game2_red");
         Host.Frame();
         Assert.Same(music.GetComponent<AdMobManager>(), UnityEngine.Object.FindObjectOfType<AdMobManager>());

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using HopIn;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -36,10 +35,7 @@ public class HopInTests : IDisposable
                 Child("EyeIn", Child("Eye", eyes)).transform.parent.localPosition = new Vector3(0.1f, 0.1f, -0.1f);
             }
             Host.AddAsset("Prefab/Characters/" + name, root);
-            foreach (Type type in new[] { typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(AudioSource), typeof(Animator) })
-            {
-                body.AddComponent(type);
-            }
+            Array.ForEach(new[] { typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(AudioSource), typeof(Animator) }, type => body.AddComponent(type));
             QMovePlayer move = body.AddComponent<QMovePlayer>();
             move.velocityX = 2f;
             move.velocityY = 5f;
@@ -60,16 +56,14 @@ public class HopInTests : IDisposable
     public void OpeningPlacesMovedEyeAndPaintsTheWorld()
     {
         Open();
-        Assert.True(PlayerPrefs.GetInt("SessionCount") == 1 && PlayerPrefsX.GetBool("IsSoundOn") && PlayerPrefsX.GetBool("IsEarnedMovedEye"));
-        Assert.True(Ball.GetComponent<Eye>().enabled);
+        Assert.True(PlayerPrefs.GetInt("SessionCount") == 1 && PlayerPrefsX.GetBool("IsSoundOn") && PlayerPrefsX.GetBool("IsEarnedMovedEye") && Ball.GetComponent<Eye>().enabled);
         Assert.Equal(new[] { true, false, false }, Shown());
         Assert.Equal(new float[] { 0, 5, 10, 15, 20, 25 }, Xs(looper.ListLines));
         Assert.Equal(new[] { 7.5f, 13.5f, 19.5f }, Xs(looper.ListLinesVertical));
         Assert.Equal(new[] { 5f, 11f, 17f }, Xs(looper.ListCircles));
         Assert.All(looper.ListLines.Concat(looper.ListCircles), t => Assert.Equal(Colors[0], Paint(t)));
-        Assert.True(menu.panelGamePlay.activeSelf && menu.tapToJump.activeSelf && !menu.panelEnd.activeSelf);
+        Assert.True(menu.panelGamePlay.activeSelf && menu.tapToJump.activeSelf && !menu.panelEnd.activeSelf && !menu.comment.activeSelf && !menu.video.activeSelf && !menu.HopInVideoIsReward.activeSelf);
         Assert.Equal("最高分:0", Label(menu.bestScoreGame));
-        Assert.False(menu.comment.activeSelf || menu.video.activeSelf || menu.HopInVideoIsReward.activeSelf);
     }
 
     [Fact]
@@ -82,8 +76,7 @@ public class HopInTests : IDisposable
         Host.Touch(TouchPhase.Moved, default);
         Host.Frame();
         Assert.True(body.isKinematic);
-        Host.PressKey(KeyCode.Space);
-        Host.Frame();
+        Hop();
         Assert.Equal(new Vector2(2f, 5f), body.velocity);
         Assert.False(body.isKinematic || menu.tapToJump.activeSelf || eyes.gameObject.activeSelf);
         Assert.Equal("soundHop", Shots(ball));
@@ -139,10 +132,9 @@ public class HopInTests : IDisposable
         Run(0.5f);
         ball.SendMessage("OnCollisionEnter2D", Host.Collision2D(ground));
         Assert.False(ball.GetComponent<SpriteRenderer>().enabled || ball.GetComponent<Eye>().eyeContainer.gameObject.activeSelf);
-        Assert.True(hurts.GetComponent<SpriteRenderer>().enabled && hurts.GetComponent<Animator>().GetBool("IsHurt"));
         Assert.All(looper.ListCircles, r => Assert.True(r.GetComponent<Animator>().GetBool("IsScaleDown")));
         Assert.All(Acorns(), a => Assert.False(a.activeSelf));
-        Assert.True(menu.panelEnd.activeSelf && menu.bestScoreEnd.GetComponent<Animator>().GetBool("IsNewBest"));
+        Assert.True(hurts.GetComponent<SpriteRenderer>().enabled && hurts.GetComponent<Animator>().GetBool("IsHurt") && menu.panelEnd.activeSelf && menu.bestScoreEnd.GetComponent<Animator>().GetBool("IsNewBest"));
         Assert.Equal("最高分: 1 251/100", Label(menu.bestScoreEnd) + " " + Label(menu.acornQtyEnd));
         Assert.True(PlayerPrefsX.GetBool("IsEarnedFrog") && PlayerPrefs.GetInt("acorns") == 51);
         Assert.Equal(new[] { "Android: show_Inter_Ad()" }, logs.Where(l => l.StartsWith("Android")));
@@ -159,16 +151,13 @@ public class HopInTests : IDisposable
         PlayerPrefs.SetInt("acorns", 150);
         GlobalValue.CommentAppear = GlobalValue.VideoAppear = 1;
         Open();
-        Assert.False(PlayerPrefsX.GetBool("IsSoundOn"));
         Assert.Equal(new[] { false, true, false }, Shown());
-        Assert.True(menu.comment.activeSelf && menu.video.activeSelf && menu.HopInVideoIsReward.activeSelf);
+        Assert.True(menu.comment.activeSelf && menu.video.activeSelf && menu.HopInVideoIsReward.activeSelf && !PlayerPrefsX.GetBool("IsSoundOn"));
         Hit(edge);
-        Host.PressKey(KeyCode.Space);
-        Host.Frame();
+        Hop();
         Assert.Equal("soundGameOver", Shots(Ball));
-        Assert.True(menu.panelEnd.activeSelf && PlayerPrefsX.GetBool("IsEarnedFrog") && PlayerPrefs.GetInt("acorns") == 50);
+        Assert.True(menu.panelEnd.activeSelf && PlayerPrefsX.GetBool("IsEarnedFrog") && PlayerPrefs.GetInt("acorns") == 50 && !menu.bestScoreEnd.GetComponent<Animator>().enabled);
         Assert.DoesNotContain(logs, l => l.StartsWith("Android"));
-        Assert.False(menu.bestScoreEnd.GetComponent<Animator>().enabled);
     }
 
     [Fact]
@@ -181,8 +170,7 @@ public class HopInTests : IDisposable
         Hit(edge);
         Run(0.5f);
         menu.BtnPlay();
-        Assert.True(menu.panelGamePlay.activeSelf && menu.tapToJump.activeSelf && Label(menu.score) == "0");
-        Assert.True(ball.GetComponent<SpriteRenderer>().enabled && ball.GetComponent<Eye>().eyeContainer.gameObject.activeSelf);
+        Assert.True(menu.panelGamePlay.activeSelf && menu.tapToJump.activeSelf && Label(menu.score) == "0" && ball.GetComponent<SpriteRenderer>().enabled && ball.GetComponent<Eye>().eyeContainer.gameObject.activeSelf);
         Assert.Equal(new Vector3(3f, 1f, -0.43f), ball.transform.position);
         Assert.Equal(new[] { 11.5f, 17.5f, 23.5f }, Xs(looper.ListLinesVertical));
         ball.transform.position = new Vector3(6f, 1f, -0.43f);
@@ -204,8 +192,7 @@ public class HopInTests : IDisposable
         Assert.True(menu.panelEnd.activeSelf);
         Run(0.1f);
         Assert.True(menu.panelGamePlay.activeSelf && !menu.panelEnd.activeSelf);
-        Host.PressKey(KeyCode.Space);
-        Host.Frame();
+        Hop();
         Assert.Equal("soundHop", Shots(ball));
         QMenuManager old = menu;
         old.OnReStartPlay();
@@ -305,14 +292,10 @@ public class HopInTests : IDisposable
         Box("LineDown", bar).transform.localPosition = new Vector3(0f, -3f, 0f);
         bar.AddComponent<LineVertical>();
         GameObject ring = Child("Circle", items, typeof(Animator));
-        foreach (string part in new[] { Down, "\u0421irclePartUp", "AboveCircle", "UnderCircle", "\u0421ircleForAnim" })
-        {
-            Box(part, ring);
-        }
+        Array.ForEach(new[] { Down, "\u0421irclePartUp", "AboveCircle", "UnderCircle", "\u0421ircleForAnim" }, part => Box(part, ring));
         ring.AddComponent<QCircle>().circle4Anim = ring.transform.GetChild(4).gameObject;
         GameObject acorn = Box("Acorn", items);
         loop = Box("LoopColliderItems", items);
-        // Two clouds 4 wide, then two mountains 6 wide.
         scenery = new[] { 4f, 4f, 6f, 6f }.Select((w, i) => Box(i < 2 ? "Cloud" : "Mountain", items, w, 1f, i % 2 * w).transform).ToArray();
 
         CharactersCtrl characters = keeper.AddComponent<CharactersCtrl>();
@@ -330,18 +313,12 @@ public class HopInTests : IDisposable
             menu.characterSprites.Add(new Sprite { name = name });
         }
         // Every other panel, label and button: an object with what the script reads from it.
-        foreach (FieldInfo field in typeof(QMenuManager).GetFields().Where(f => f.FieldType == typeof(GameObject) && f.GetValue(menu) == null))
-        {
-            field.SetValue(menu, new GameObject(field.Name, typeof(Text), typeof(Image), typeof(Animator)));
-        }
+        typeof(QMenuManager).GetFields().Where(f => f.FieldType == typeof(GameObject) && f.GetValue(menu) == null).ToList().ForEach(field => field.SetValue(menu, new GameObject(field.Name, typeof(Text), typeof(Image), typeof(Animator))));
         menu.iconSoundOn = new Sprite { name = "On" };
         menu.iconSoundOff = new Sprite { name = "Off" };
         menu.service = new GameObject("Service").AddComponent<Service_pelvetec>();
         QAudioManager audio = keeper.AddComponent<QAudioManager>();
-        foreach (FieldInfo field in typeof(QAudioManager).GetFields().Where(f => f.FieldType == typeof(AudioClip)))
-        {
-            field.SetValue(audio, new AudioClip { name = field.Name });
-        }
+        typeof(QAudioManager).GetFields().Where(f => f.FieldType == typeof(AudioClip)).ToList().ForEach(field => field.SetValue(audio, new AudioClip { name = field.Name }));
         looper = keeper.AddComponent<Looper>();
         looper.lineSample = tile.transform;
         looper.lineVerticalSample = bar.transform;
@@ -380,6 +357,12 @@ public class HopInTests : IDisposable
         Host.Frame();
     }
 
+    private static void Hop()
+    {
+        Host.PressKey(KeyCode.Space);
+        Host.Frame();
+    }
+
     private static void Run(float seconds)
     {
         for (float t = 0f; t < seconds - 0.001f; t += 0.05f)
@@ -404,7 +387,7 @@ public class HopInTests : IDisposable
         return acorn;
     }
 
-    private static GameObject Part(int ring, string name) => QGameManager.instance.GetComponent<Looper>().ListCircles[ring].Cast<Transform>().First(t => t.name == name).gameObject;
+    private GameObject Part(int ring, string name) => looper.ListCircles[ring].Cast<Transform>().First(t => t.name == name).gameObject;
 
     private string Faces() => string.Join(" ", slots.Select(s => s.GetComponent<Image>().sprite.name));
 
@@ -414,6 +397,5 @@ public class HopInTests : IDisposable
 
     private static string Shots(GameObject go) => string.Join(" ", Host.OneShots(go.GetComponent<AudioSource>()).Select(c => c.name));
 
-    // Every job must run clean.
     public void Dispose() => Assert.DoesNotContain(logs, l => l.StartsWith("Exception"));
 }

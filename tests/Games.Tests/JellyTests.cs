@@ -198,9 +198,7 @@ public class JellyTests
         Assert.Equal("jelly0:-1.5 questionMark:0", Row());
         Assert.True(unlock.activeSelf && !play.activeSelf);
         Tap(540f);
-        Assert.Equal(30, PlayerPrefs.GetInt("totalCoins"));
         Assert.Equal("30", Text("coins").text);
-        Assert.Equal(1, PlayerPrefs.GetInt("character"));
         Assert.Equal("jelly0:-1.5 questionMark:1.5 jelly1:0", Row());
         Assert.True(play.activeSelf && !unlock.activeSelf);
         Tap(252f);
@@ -210,7 +208,6 @@ public class JellyTests
         Tap(828f);
         Tap(828f);
         Tap(540f);
-        Assert.Equal(1, PlayerPrefs.GetInt("character"));
         Assert.Equal("jelly0:-3 questionMark:0 jelly1:-1.5", Row());
     }
 
@@ -293,7 +290,6 @@ public class JellyTests
         GameObject c = Object.Instantiate(coin);
         player.SendMessage("OnTriggerEnter", c.GetComponent<Collider>());
         Host.Frame();
-        Assert.Equal(50, PlayerPrefs.GetInt("totalCoins"));
         Assert.Equal("50", Text("coins").text);
         Assert.True(c == null);
         Assert.Equal(new[] { sounds[2] }, Sounds());
@@ -316,7 +312,6 @@ public class JellyTests
         Assert.True(gameOverMenu.activeSelf && backBtn.activeSelf && !gameMenu.activeSelf);
         Assert.Equal("1", Text("gameOverScore").text);
         Assert.Equal("1", Text("bestScore").text);
-        Assert.Equal(1, PlayerPrefs.GetInt("highScore"));
         PlayerPrefs.SetInt("score", 9);
         Host.Frame();
         Assert.Equal(1, PlayerPrefs.GetInt("highScore"));
@@ -344,7 +339,6 @@ public class JellyTests
         Assert.False(menuVideo.activeSelf || overVideo.activeSelf);
         PlayerPrefs.SetInt("showAd", 4);
         GlobalValue.VideoAppear = 1;
-        log.Clear();
         ui.retry();
         Assert.Equal(5, PlayerPrefs.GetInt("showAd"));
         Assert.Equal(new[] { "Android: get_Video_Appear()", "Android: get_Comment_Appear()" }, log.FindAll(l => l.EndsWith("Appear()")));

@@ -5,7 +5,6 @@ using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-// The pancake tower's scenes, "DieGame" and "DieDieLeMain" (menu, lucky wheel closed), and the log.
 public static class PancakeScene
 {
     public static readonly List<string> Log = new List<string>();
@@ -31,33 +30,27 @@ public static class PancakeScene
         Text text = Add<Text>("Text", image.gameObject);
         Image icon = Add<Image>("Icon", image.gameObject);
         RoulettePart slice = Host.AddAsset("RoulettePart", image.gameObject).AddComponent<RoulettePart>();
-        Set(slice, "partImage", image);
-        Set(slice, "partText", text);
-        Set(slice, "partIcon", icon);
+        Set(slice, "partImage", image, "partText", text, "partIcon", icon);
 
         Host.RegisterScene("DieGame", () =>
         {
             MainCamera();
             Global.PhysicPancake = pancake;
             Global.MyPancakes = new List<GameObject>();
-            Global.Player = new GameObject("Player", typeof(SpriteRenderer));
-            Global.Player.GetComponent<SpriteRenderer>().color = new Color(1f, 0.8f, 0.3f);
-            Global.Arrow = Ui("Arrow");
-            Global.Arrow.transform.position = new Vector3(540f, 1400f, 0f);
+            (Global.Player = new GameObject("Player")).AddComponent<SpriteRenderer>().color = new Color(1f, 0.8f, 0.3f);
+            (Global.Arrow = Ui("Arrow")).transform.position = new Vector3(540f, 1400f, 0f);
             (Global.Hb = new GameObject("Hb")).SetActive(false);
             (Global.Panel = new GameObject("Panel")).SetActive(false);
             Global.BestScore = Add<Text>("BestScore").gameObject;
             Global.CurrentScore = Add<Text>("CurrentScore").gameObject;
-            Global.Originpos = new GameObject("Originpos").transform;
-            Global.Originpos.position = new Vector3(0f, -4f, 0f);
-            Global.PanScore = Add<Text>("PanScore");
-            Global.PanScore.text = "0";
+            (Global.Originpos = new GameObject("Originpos").transform).position = new Vector3(0f, -4f, 0f);
+            (Global.PanScore = Add<Text>("PanScore")).text = "0";
             Global.VideoPanel = new GameObject("VideoPanel");
             Global.EventSys = new GameObject("EventSystem", typeof(EventSystem));
 
             Image button = Add<Image>("DragButton");
             button.transform.position = new Vector3(540f, 300f, 0f);
-            button.transform.localScale = new Vector3(0.56f, 0.56f, 0.56f);
+            button.transform.localScale = Vector3.one * 0.56f;
             Add<Image>("Shade", button.gameObject);
             Drag = button.gameObject.AddComponent<DragPancke>();
             Drag.PanScore = Global.PanScore;
@@ -69,8 +62,7 @@ public static class PancakeScene
         {
             MainCamera();
             Music = new GameObject("Music", typeof(AudioSource)).AddComponent<AudioManager_die>();
-            Best = Add<Text>("Best");
-            Best.gameObject.AddComponent<BestScoreinit>();
+            (Best = Add<Text>("Best")).gameObject.AddComponent<BestScoreinit>();
             Add<Text>("MyCoins").tag = "MyCoins";
 
             GameObject wheel = Ui("Roulette");
@@ -81,13 +73,6 @@ public static class PancakeScene
             Wheel.originPos = Ui("Origin", wheel).transform;
             Wheel.parentsPos = Ui("Coins", wheel).transform;
             Wheel.coinText = Add<Text>("CoinText", wheel);
-            Set(Wheel, "StartSpinButton", Spin = Add<Button>("Start", wheel));
-            Set(Wheel, "BackButton", Back = Add<Button>("Back", wheel));
-            Set(Wheel, "rouletteRotaterBase", Rotater = Ui("Rotater", wheel).transform);
-            Set(Wheel, "roulettePartitionPrefab", divider);
-            Set(Wheel, "RewardViewBase", View = Ui("RewardView", wheel).transform);
-            Set(Wheel, "RewardViewIcon", Add<Image>("Icon", View.gameObject));
-            Set(Wheel, "RewardViewName", ViewName = Add<Text>("Name", View.gameObject));
             UnityAction[] actions = { Wheel.RewardOfAddCoinsOne, Wheel.RewardOfAddCoinsTwo, Wheel.RewardOfAddCoinsThree };
             RouletteUI.RewardData[] rewards = new RouletteUI.RewardData[3];
             for (int i = 0; i < 3; i++)
@@ -95,11 +80,12 @@ public static class PancakeScene
                 rewards[i] = new RouletteUI.RewardData { probability = new[] { 0.5f, 0.3f, 0.2f }[i], text = (i + 1) * 100 + "", subText = "金币", PartBasePrefab = slice, action = new UnityEvent() };
                 rewards[i].action.AddListener(actions[i]);
             }
-            Set(Wheel, "rewards", rewards);
+            Set(Wheel, "StartSpinButton", Spin = Add<Button>("Start", wheel), "BackButton", Back = Add<Button>("Back", wheel), "roulettePartitionPrefab", divider, "rewards", rewards);
+            Set(Wheel, "rouletteRotaterBase", Rotater = Ui("Rotater", wheel).transform, "RewardViewBase", View = Ui("RewardView", wheel).transform);
+            Set(Wheel, "RewardViewIcon", Add<Image>("Icon", View.gameObject), "RewardViewName", ViewName = Add<Text>("Name", View.gameObject));
         });
     }
 
-    // Drags the pancake button to screen height y as the EventSystem would, then 2 s for the tweens.
     public static void DragTo(float y)
     {
         PointerEventData pointer = new PointerEventData(EventSystem.current);
@@ -142,15 +128,15 @@ public static class PancakeScene
     private static GameObject Ui(string name, GameObject parent = null)
     {
         GameObject go = new GameObject(name, typeof(RectTransform));
-        if (parent != null)
-        {
-            go.transform.parent = parent.transform;
-        }
+        go.transform.parent = parent?.transform;
         return go;
     }
 
-    private static void Set(object target, string field, object value)
+    private static void Set(object target, params object[] pairs)
     {
-        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+        for (int i = 0; i < pairs.Length; i += 2)
+        {
+            target.GetType().GetField((string)pairs[i], BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, pairs[i + 1]);
+        }
     }
 }

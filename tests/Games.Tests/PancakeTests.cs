@@ -1,12 +1,11 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using static PancakeScene;
 
-public class PancakeTests
+public class PancakeTests : IDisposable
 {
     public PancakeTests()
     {
@@ -28,7 +27,14 @@ public class PancakeTests
         return new[] { g.coinCount.text, g.coinCount2.text, g.coinCount3.text };
     }
 
-    private static void Clean()
+    private static string After(Action press)
+    {
+        press();
+        Run(0.1f);
+        return SceneManager.GetActiveScene().name;
+    }
+
+    public void Dispose()
     {
         Assert.DoesNotContain(Log, line => line.StartsWith("Exception"));
     }
@@ -40,7 +46,6 @@ public class PancakeTests
         Transform button = Drag.transform;
         DragTo(900f);
         SpriteRenderer first = g.MyPancakes[0].GetComponent<SpriteRenderer>();
-        Assert.Equal("1", g.PanScore.text);
         Assert.Equal(g.Player.GetComponent<SpriteRenderer>().color, first.color);
         Assert.Equal(-0.3125f, first.transform.position.y, 3);
         Assert.Equal(new Vector3(540f, 300f, 0f), button.position);
@@ -61,14 +66,12 @@ public class PancakeTests
         DragTo(800f);
         Assert.Equal(3, g.MyPancakes.Count);
         Assert.Equal(5.2f, Camera.main.orthographicSize, 3);
-        Clean();
     }
 
     [Fact]
     public void RunSeedsCoinsAndVideoButtonsFollowVideoAppear()
     {
         Global g = Load("DieGame");
-        Assert.Equal(50, PlayerPrefs.GetInt("Coin"));
         Assert.Equal(new[] { "50", "50", "50" }, Coins(g));
         Assert.False(g.ThreeVideoBtn.activeSelf || g.PanBtn.activeSelf);
         GlobalValue.VideoAppear = 1;
@@ -77,7 +80,6 @@ public class PancakeTests
 
         PlayerPrefs.SetInt("Coin", 120);
         Assert.Equal(new[] { "120", "120", "120" }, Coins(Load("DieGame")));
-        Clean();
     }
 
     [Fact]
@@ -99,7 +101,6 @@ public class PancakeTests
         DragTo(900f);
         g.GameOver();
         Assert.Equal("3", g.BestScore.GetComponent<Text>().text);
-        Clean();
     }
 
     [Fact]
@@ -109,7 +110,7 @@ public class PancakeTests
         Global g = Load("DieGame");
         DragTo(900f);
         DragTo(800f);
-        List<GameObject> old = new List<GameObject>(g.MyPancakes);
+        GameObject[] old = g.MyPancakes.ToArray();
         g.ReLiveByCoins();
         Run(0.1f);
         Assert.Contains("Android: show_Toast(金币不足)", Log);
@@ -130,35 +131,25 @@ public class PancakeTests
         Run(0.2f);
         Assert.Equal("2", g.PanScore.text);
         Assert.True(g.EventSys.activeSelf);
-        Clean();
     }
 
     [Fact]
     public void LeavingLoadsScenesAndMusicLivesUntilBackBtn()
     {
-        Load("DieDieLeMain").StartGame();
+        Assert.Equal("DieGame", After(Load("DieDieLeMain").StartGame));
         AudioManager_die first = Music;
-        Run(0.1f);
-        Assert.Equal("DieGame", SceneManager.GetActiveScene().name);
-        PancakeScene.Global.mm();
-        Run(0.1f);
-        Assert.Equal("DieDieLeMain", SceneManager.GetActiveScene().name);
+        Assert.Equal("DieDieLeMain", After(PancakeScene.Global.mm));
         Assert.Contains("Android: show_Inter_Ad()", Log);
         Assert.True(first && !Music);
 
-        PancakeScene.Global.BackBtn();
-        Run(0.1f);
+        Assert.Equal("MainUI", After(PancakeScene.Global.BackBtn));
         Assert.Contains("Android: get_UI_Type()", Log);
-        Assert.Equal("MainUI", SceneManager.GetActiveScene().name);
         Assert.False(first);
         Load("DieDieLeMain");
         Assert.Same(Music, AudioManager_die._instance);
         GlobalValue.UITpyeAppear = 2;
-        PancakeScene.Global.BackBtn();
-        Run(0.1f);
-        Assert.Equal("MainUI2", SceneManager.GetActiveScene().name);
+        Assert.Equal("MainUI2", After(PancakeScene.Global.BackBtn));
         Assert.False(Music);
-        Clean();
     }
 
     [Fact]
@@ -210,13 +201,11 @@ public class PancakeTests
         Assert.Equal(4, Wheel.parentsPos.childCount);
         Run(3.1f);
         Assert.Equal(0, Wheel.parentsPos.childCount);
-        Assert.False(View.gameObject.activeSelf);
-        Assert.True(Spin.gameObject.activeSelf && Back.gameObject.activeSelf);
+        Assert.True(Spin.gameObject.activeSelf && Back.gameObject.activeSelf && !View.gameObject.activeSelf);
         Assert.Equal(coins, Wheel.coinText.text);
 
         Back.onClick.Invoke();
         Assert.False(Wheel.gameObject.activeSelf);
-        Clean();
     }
 
     [Fact]

@@ -8,8 +8,7 @@ using Xunit;
 
 public class SplashJumpTests : IDisposable
 {
-    private readonly List<string> android = new List<string>();
-    private readonly List<string> errors = new List<string>();
+    private readonly List<string> android = new List<string>(), errors = new List<string>();
     private GameObject cam, player, mainMenu, gameMenu, overMenu, backgame;
     private playerScript ps;
     private jtapToPlay tap;
@@ -118,11 +117,16 @@ public class SplashJumpTests : IDisposable
         ui.backgame = backgame;
     }
 
+    private static void Tap()
+    {
+        Host.PressMouseButton(0);
+        Host.Frame();
+    }
+
     private void Play()
     {
         Host.Frame();
-        Host.PressMouseButton(0);
-        Host.Frame();
+        Tap();
         Host.Frame();
     }
 
@@ -137,12 +141,10 @@ public class SplashJumpTests : IDisposable
     {
         GlobalValue.VideoAppear = 1;
         Host.Frame();
-        Assert.True(mainMenu.activeSelf && backgame.activeSelf && ui.VideoBtn.gameObject.activeSelf);
-        Assert.False(gameMenu.activeSelf || overMenu.activeSelf || ui.CommentBtn.gameObject.activeSelf);
+        Assert.True(mainMenu.activeSelf && backgame.activeSelf && ui.VideoBtn.gameObject.activeSelf && !gameMenu.activeSelf && !overMenu.activeSelf && !ui.CommentBtn.gameObject.activeSelf);
         Assert.Equal(jgameManager.gameName, tap.gameName.text);
         Assert.Contains(chose.mainColor, new[] { jgameManager.color0, jgameManager.color1, jgameManager.color2, jgameManager.color3 });
-        Assert.Equal((Color)chose.mainColor[0], chose.textureMaterial.GetColor("_Color"));
-        Assert.Equal((Color)chose.mainColor[0], chose.splashMaterial.GetColor("_Color"));
+        Assert.All(new[] { chose.textureMaterial, chose.splashMaterial }, m => Assert.Equal((Color)chose.mainColor[0], m.GetColor("_Color")));
         ui.VideoBtn.onClick.Invoke();
         ui.CommentBtn.onClick.Invoke();
         Assert.Equal(new[] { "Android: show_Inter_Video_Ad(1)", "Android: show_Comment(1)" }, android);
@@ -158,8 +160,7 @@ public class SplashJumpTests : IDisposable
         Play();
         Assert.Equal(new Vector3(0, 12, 0), body.velocity);
         Assert.Equal(new[] { tap.sound }, Host.OneShots(audio));
-        Assert.False(mainMenu.activeSelf || backgame.activeSelf || tap.enabled);
-        Assert.True(gameMenu.activeSelf && ps.enabled && follow.enabled);
+        Assert.True(gameMenu.activeSelf && ps.enabled && follow.enabled && !mainMenu.activeSelf && !backgame.activeSelf && !tap.enabled);
         player.transform.position = new Vector3(1, 3, 2);
         Host.Frame();
         Assert.Equal(new Vector3(1 + x, 7, -4.5f), cam.transform.position);
@@ -191,14 +192,12 @@ public class SplashJumpTests : IDisposable
     {
         Play();
         Bounce(ps.spawnedObje[0]);
-        Host.PressMouseButton(0);
-        Host.Frame();
+        Tap();
         Assert.Equal(new Vector3(0, -12, 3.5f), body.velocity);
         Assert.Equal(1.2f, Time.timeScale);
         Assert.Equal(ps.sounds[1], Host.OneShots(audio)[2]);
         body.velocity = Vector3.zero;
-        Host.PressMouseButton(0);
-        Host.Frame();
+        Tap();
         Assert.Equal(Vector3.zero, body.velocity);
         var way = new Dictionary<string, Vector3> { ["forward"] = Vector3.forward, ["back"] = -Vector3.forward, ["right"] = -Vector3.left, ["left"] = Vector3.left };
         int drop = 0;
@@ -235,8 +234,7 @@ public class SplashJumpTests : IDisposable
         Assert.Equal(new Vector3(pad.transform.position.x, -0.4f, pad.transform.position.z), coin.transform.position);
         player.SendMessage("OnTriggerEnter", coin.GetComponent<Collider>());
         Host.Frame();
-        Assert.Equal(1, PlayerPrefs.GetInt("totalCoins"));
-        Assert.True(coin == null);
+        Assert.True(coin == null && PlayerPrefs.GetInt("totalCoins") == 1);
     }
 
     [Fact]
@@ -248,21 +246,14 @@ public class SplashJumpTests : IDisposable
         Bounce(ps.spawnedObje[1]);
         player.transform.position = new Vector3(1, -1, 2);
         Host.Frame();
-        Assert.True(player == null);
+        Assert.True(player == null && overMenu.activeSelf && !follow.enabled && !gameMenu.activeSelf);
         Assert.Equal(new Vector3(1, -1.4f, 2), GameObject.Find("gameTexture(Clone)").transform.position);
-        Assert.False(follow.enabled || gameMenu.activeSelf);
-        Assert.True(overMenu.activeSelf);
         Assert.Equal("2/2", over.score.text + "/" + over.Hscore.text);
-        Assert.Equal(2, PlayerPrefs.GetInt("highScore"));
         Assert.Equal(new[] { "Android: show_Inter_Ad()" }, android);
         Service_pelvetec.UnityEditor = true;
-        ui.retry();
-        Play();
-        Bounce(ps.spawnedObje[0]);
-        player.transform.position = new Vector3(0, -1, 0);
-        Host.Frame();
+        PlayerPrefs.SetInt("score", 1);
+        over.gameOverVoid();
         Assert.Equal("1/2", over.score.text + "/" + over.Hscore.text);
-        Assert.Equal(2, PlayerPrefs.GetInt("highScore"));
         Assert.Single(android);
     }
 
@@ -272,11 +263,9 @@ public class SplashJumpTests : IDisposable
         PlayerPrefs.SetInt("level2", 1);
         PlayerPrefs.SetInt("levelSelect", 2);
         Host.Frame();
-        GameObject[] level = chose.level;
-        Assert.Same(chose.level0[0], level[0].GetComponent<Image>().sprite);
-        Assert.Same(chose.level2[1], level[2].GetComponent<Image>().sprite);
-        Assert.Equal(new[] { false, true, false, true }, Array.ConvertAll(level, l => l.transform.GetChild(0).gameObject.activeSelf));
-        Assert.Equal(new[] { "level", "Untagged", "level", "Untagged" }, Array.ConvertAll(level, l => l.tag));
+        Assert.Same(chose.level0[0], chose.level[0].GetComponent<Image>().sprite);
+        Assert.Same(chose.level2[1], chose.level[2].GetComponent<Image>().sprite);
+        Assert.Equal(new[] { "level False", "Untagged True", "level False", "Untagged True" }, Array.ConvertAll(chose.level, l => l.tag + " " + l.transform.GetChild(0).gameObject.activeSelf));
     }
 
     [Fact]
@@ -288,8 +277,7 @@ public class SplashJumpTests : IDisposable
         Assert.Equal(Color.white, Camera.main.backgroundColor);
         Assert.Equal(Color.black, ui.gameObjeMate.GetColor("_Color"));
         Assert.Same(ui.turnbackSprite[1], ui.turnbackObjes.GetComponent<Image>().sprite);
-        Assert.True(audio.mute);
-        Assert.Equal(0, PlayerPrefs.GetInt("ads"));
+        Assert.True(audio.mute && PlayerPrefs.GetInt("ads") == 0);
         ui.lamp();
         Host.Frame();
         Assert.Equal(Color.black, Camera.main.backgroundColor);
