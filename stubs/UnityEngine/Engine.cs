@@ -18,7 +18,7 @@ namespace UnityEngine
         internal static readonly List<KeyValuePair<string, Object>> assets = new List<KeyValuePair<string, Object>>();
         internal static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         internal static readonly List<string> buildOrder = new List<string>();
-        private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        private static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
         internal static string sceneName = string.Empty;
         internal static int sceneIndex = -1;
@@ -88,7 +88,7 @@ namespace UnityEngine
 
         internal static MethodInfo Find(Type type, string name, int args)
         {
-            if (methods.TryGetValue((type, name + "/" + args), out MethodInfo found))
+            if (methods.TryGetValue((type, name, args), out MethodInfo found))
             {
                 return found;
             }
@@ -107,7 +107,7 @@ namespace UnityEngine
                     break;
                 }
             }
-            methods[(type, name + "/" + args)] = found;
+            methods[(type, name, args)] = found;
             return found;
         }
 
@@ -431,15 +431,21 @@ namespace UnityEngine
             }
         }
 
-        internal static void LoadNow(string name)
+        // Destroys every root object with its callbacks; those kept by DontDestroyOnLoad only when asked.
+        private static void DestroyRoots(bool alsoKept)
         {
             foreach (GameObject go in objects.ToArray())
             {
-                if (!go.destroyed && ReferenceEquals(go.transform.parentT, null) && !go.dontDestroy)
+                if (!go.destroyed && ReferenceEquals(go.transform.parentT, null) && (alsoKept || !go.dontDestroy))
                 {
                     DestroyTree(go);
                 }
             }
+        }
+
+        internal static void LoadNow(string name)
+        {
+            DestroyRoots(false);
             sceneName = name;
             if (!buildOrder.Contains(name))
             {
@@ -472,13 +478,7 @@ namespace UnityEngine
         {
             pendingScene = null;
             building = false;
-            foreach (GameObject go in objects.ToArray())
-            {
-                if (!go.destroyed && ReferenceEquals(go.transform.parentT, null))
-                {
-                    DestroyTree(go);
-                }
-            }
+            DestroyRoots(true);
             objects.Clear();
             behaviours.Clear();
             pendingStarts.Clear();
