@@ -34,8 +34,8 @@ public class ButtonCanvas : MonoBehaviour
     }
     public void SoundOnandOff()
     {
-        // Each press flips soundOn: when it is true the sound is muted; otherwise the volume is set to 0.8.
-        soundOn = !soundOn;
+        // Each press reads the kept music: when it is audible (soundOn) it is muted; otherwise the volume is set to 0.8.
+        soundOn = FindObjectOfType<AdMobManager>().audioManager.volume > 0;
         if (soundOn)
         {
             FindObjectOfType < AdMobManager>().audioManager.volume = 0;

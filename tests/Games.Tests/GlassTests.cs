@@ -260,10 +260,15 @@ public class GlassTests
     {
         Host.LoadScene("game2_red");
         AudioSource music = GameObject.Find("Music").GetComponent<AudioSource>();
-        Host.LoadScene("1001");
+        Host.LoadScene("1002");
         Host.Frame();
         canvas.SoundOnandOff();
         Assert.Equal(0f, music.volume);
+        canvas.SoundOnandOff();
+        Assert.Equal(0.8f, music.volume);
+        canvas.SoundOnandOff();
+        Assert.Equal(0f, music.volume);
+        Assert.Equal("1003", After(canvas.Next));
         canvas.SoundOnandOff();
         Assert.Equal(0.8f, music.volume);
         Host.LoadScene("game2_red");
