@@ -38,6 +38,7 @@ namespace UnityEngine
 
         internal static void Frame(float seconds)
         {
+            RunDestroys();
             frame++;
             deltaTime = seconds * timeScale;
             time += deltaTime;
@@ -495,6 +496,7 @@ namespace UnityEngine
             timeScale = 1f;
             frame = 0;
             Input.Clear();
+            EventSystems.EventSystem.pointerOver = null;
             PlayerPrefs.DeleteAll();
             Screen.SetResolution(1080, 1920, true);
             Application.ClearLogHandlers();

@@ -1,7 +1,7 @@
 // The host's part, not Unity's: what the Unity player and editor would do around the scripts. Tests and
 // the example run frames, register each scene's build step (which wires the objects as the inspector
-// would), load scenes, set the input, hand in assets, build contacts for the physics messages, read the
-// one-shots an AudioSource played, and reset everything between runs.
+// would), load scenes, set the input and the UI object under the pointer, hand in assets, build contacts
+// for the physics messages, read the one-shots an AudioSource played, and reset everything between runs.
 using System;
 using System.Collections.Generic;
 
@@ -43,6 +43,11 @@ namespace UnityEngine
         public static void Touch(TouchPhase phase, Vector2 position)
         {
             Input.AddTouch(phase, position);
+        }
+
+        public static void SetPointerOverUI(GameObject target)
+        {
+            EventSystems.EventSystem.pointerOver = target;
         }
 
         public static T AddAsset<T>(string path, T asset) where T : Object

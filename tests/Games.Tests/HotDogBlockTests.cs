@@ -179,6 +179,7 @@ public class HotDogBlockTests : IDisposable
     [Fact]
     public void RetryReloadsLevelAndHomeDropsKeptAudio()
     {
+        Host.RegisterScene("RollingHotDogMainScene", () => new GameObject("MenuAudio", typeof(XAudioManager)));
         Host.LoadScene("10");
         Host.Frame();
         XAudioManager kept = XAudioManager.Instance;
@@ -194,6 +195,7 @@ public class HotDogBlockTests : IDisposable
         Click("CHome");
         Assert.Equal("RollingHotDogMainScene", Scene());
         Assert.True(kept == null);
+        Assert.Same(GameObject.Find("MenuAudio").GetComponent<XAudioManager>(), XAudioManager.Instance);
     }
 
     [Fact]

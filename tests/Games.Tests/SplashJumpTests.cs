@@ -157,6 +157,10 @@ public class SplashJumpTests : IDisposable
         float x = cam.transform.position.x;
         Assert.Equal(6.5f, Mathf.Abs(x));
         Assert.Equal(x < 0 ? "right" : "left", ps.spawnedObje[2].name);
+        Host.SetPointerOverUI(ui.VideoBtn.gameObject);
+        Tap();
+        Assert.True(tap.enabled && !ps.enabled && mainMenu.activeSelf);
+        Host.SetPointerOverUI(null);
         Play();
         Assert.Equal(new Vector3(0, 12, 0), body.velocity);
         Assert.Equal(new[] { tap.sound }, Host.OneShots(audio));

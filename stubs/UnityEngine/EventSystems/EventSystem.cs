@@ -1,5 +1,5 @@
 // Stand-in for Unity's EventSystem: the current one, and what the host last clicked. There is no UI
-// raycasting: nothing is under the pointer.
+// raycasting: the UI object under the pointer is the one the host names (Host.SetPointerOverUI).
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems
@@ -7,6 +7,7 @@ namespace UnityEngine.EventSystems
     public class EventSystem : MonoBehaviour
     {
         [System.NonSerialized] private GameObject selected;
+        internal static GameObject pointerOver;
 
         public static EventSystem current
         {
@@ -41,12 +42,16 @@ namespace UnityEngine.EventSystems
 
         public bool IsPointerOverGameObject()
         {
-            return false;
+            return pointerOver != null;
         }
 
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
         {
             raycastResults.Clear();
+            if (pointerOver != null)
+            {
+                raycastResults.Add(new RaycastResult { gameObject = pointerOver });
+            }
         }
     }
 }
