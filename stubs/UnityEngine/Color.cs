@@ -1,10 +1,8 @@
 // Stand-in for Unity's Color: a plain RGBA float color with the members the scripts call.
-using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
-    public struct Color : IEquatable<Color>
+    public struct Color
     {
         // Squared difference below which two colors count as equal for == (same tolerance Unity uses).
         private const float EqualityTolerance = 9.99999944E-11f;
@@ -52,26 +50,6 @@ namespace UnityEngine
         public static bool operator !=(Color lhs, Color rhs)
         {
             return !(lhs == rhs);
-        }
-
-        public bool Equals(Color other)
-        {
-            return r.Equals(other.r) && g.Equals(other.g) && b.Equals(other.b) && a.Equals(other.a);
-        }
-
-        public override bool Equals(object obj)
-        {
-            return obj is Color other && Equals(other);
-        }
-
-        public override int GetHashCode()
-        {
-            return HashCode.Combine(r, g, b, a);
-        }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
         }
     }
 }

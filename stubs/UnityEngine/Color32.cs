@@ -1,6 +1,5 @@
 // Stand-in for Unity's Color32: a plain RGBA byte color with the members the scripts call.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -32,21 +31,6 @@ namespace UnityEngine
         public bool Equals(Color32 other)
         {
             return r == other.r && g == other.g && b == other.b && a == other.a;
-        }
-
-        public override bool Equals(object obj)
-        {
-            return obj is Color32 other && Equals(other);
-        }
-
-        public override int GetHashCode()
-        {
-            return HashCode.Combine(r, g, b, a);
-        }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "RGBA({0}, {1}, {2}, {3})", r, g, b, a);
         }
 
         private static byte ToByte(float channel)

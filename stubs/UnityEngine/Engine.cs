@@ -498,7 +498,6 @@ namespace UnityEngine
             Input.Clear();
             EventSystems.EventSystem.pointerOver = null;
             PlayerPrefs.DeleteAll();
-            Screen.SetResolution(1080, 1920, true);
             Application.ClearLogHandlers();
         }
     }

@@ -13,10 +13,6 @@ namespace UnityEngine
         [NonSerialized] internal bool dontDestroy;
         [NonSerialized] private readonly Transform ownTransform;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name, params Type[] components)
         {
             this.name = name;

@@ -40,9 +40,9 @@ namespace UnityEngine
             Input.PressKey(key);
         }
 
-        public static void Touch(TouchPhase phase, Vector2 position)
+        public static void Touch(TouchPhase phase)
         {
-            Input.AddTouch(phase, position);
+            Input.AddTouch(phase);
         }
 
         public static void SetPointerOverUI(GameObject target)

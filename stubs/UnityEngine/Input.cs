@@ -45,11 +45,10 @@ namespace UnityEngine
             keysNext.Add(key);
         }
 
-        internal static void AddTouch(TouchPhase phase, Vector2 position)
+        internal static void AddTouch(TouchPhase phase)
         {
             Touch touch = new Touch();
             touch.phase = phase;
-            touch.position = position;
             touchesNext.Add(touch);
         }
 

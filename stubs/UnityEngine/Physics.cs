@@ -28,8 +28,6 @@ namespace UnityEngine
                     {
                         best = distance;
                         hitInfo.collider = collider;
-                        hitInfo.distance = distance;
-                        hitInfo.point = ray.origin + ray.direction * distance;
                     }
                 }
             }

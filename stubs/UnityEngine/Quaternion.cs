@@ -1,10 +1,9 @@
 // Stand-in for Unity's Quaternion: a plain rotation quaternion with the members the scripts call.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
-    public struct Quaternion : IEquatable<Quaternion>
+    public struct Quaternion
     {
         // Dot product above which two rotations count as equal for == (same tolerance Unity uses).
         private const float EqualityDot = 0.999999f;
@@ -108,10 +107,6 @@ namespace UnityEngine
                     WrapDegrees(angleY * RadiansToDegrees),
                     WrapDegrees(angleZ * RadiansToDegrees));
             }
-            set
-            {
-                this = Euler(value);
-            }
         }
 
         public static Quaternion Inverse(Quaternion rotation)
@@ -182,26 +177,6 @@ namespace UnityEngine
         public static bool operator !=(Quaternion a, Quaternion b)
         {
             return !(a == b);
-        }
-
-        public bool Equals(Quaternion other)
-        {
-            return x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z) && w.Equals(other.w);
-        }
-
-        public override bool Equals(object obj)
-        {
-            return obj is Quaternion other && Equals(other);
-        }
-
-        public override int GetHashCode()
-        {
-            return HashCode.Combine(x, y, z, w);
-        }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "({0:F5}, {1:F5}, {2:F5}, {3:F5})", x, y, z, w);
         }
 
         private static float WrapDegrees(double degrees)

@@ -1,5 +1,5 @@
 // Stand-in for Unity's Renderer: the enabled flag, and material, which gives this renderer its own copy
-// of the shared material the first time it is read.
+// of the material it shares with the object it was cloned from the first time it is read.
 namespace UnityEngine
 {
     public class Renderer : Component
@@ -7,16 +7,6 @@ namespace UnityEngine
         public bool enabled = true;
         private Material shared;
         [System.NonSerialized] private bool ownsMaterial;
-
-        public Material sharedMaterial
-        {
-            get { return shared; }
-            set
-            {
-                shared = value;
-                ownsMaterial = false;
-            }
-        }
 
         public Material material
         {
@@ -28,11 +18,6 @@ namespace UnityEngine
                     ownsMaterial = true;
                 }
                 return shared;
-            }
-            set
-            {
-                shared = value;
-                ownsMaterial = true;
             }
         }
     }

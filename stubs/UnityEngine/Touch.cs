@@ -4,7 +4,5 @@ namespace UnityEngine
     public struct Touch
     {
         public TouchPhase phase { get; internal set; }
-
-        public Vector2 position { get; internal set; }
     }
 }

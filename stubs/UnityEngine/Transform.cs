@@ -52,7 +52,6 @@ namespace UnityEngine
         public Vector3 eulerAngles
         {
             get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
         }
 
         public Transform parent
@@ -83,15 +82,7 @@ namespace UnityEngine
 
         public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo = Space.Self)
         {
-            Quaternion turn = Quaternion.Euler(xAngle, yAngle, zAngle);
-            if (relativeTo == Space.Self)
-            {
-                localRot = localRot * turn;
-            }
-            else
-            {
-                rotation = turn * rotation;
-            }
+            localRot = localRot * Quaternion.Euler(xAngle, yAngle, zAngle);
         }
 
         internal Vector3 TransformPoint(Vector3 local)

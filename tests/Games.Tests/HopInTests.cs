@@ -73,7 +73,7 @@ public class HopInTests : IDisposable
         GameObject ball = Ball;
         Transform eyes = ball.GetComponent<Eye>().eyeContainer;
         Rigidbody2D body = ball.GetComponent<Rigidbody2D>();
-        Host.Touch(TouchPhase.Moved, default);
+        Host.Touch(TouchPhase.Moved);
         Host.Frame();
         Assert.True(body.isKinematic);
         Hop();

@@ -8,7 +8,6 @@ namespace UnityEngine.UI
         public Events.UnityEvent onClick
         {
             get { return clicked; }
-            set { clicked = value; }
         }
     }
 }
