@@ -34,7 +34,7 @@ public class Service_pelvetec : MonoBehaviour
     }
 
     /// <summary>
-    /// Asks the activity whether the video buttons appear; its answer comes back into GlobalValue.
+    /// Asks the activity whether the video buttons appear.
     /// </summary>
     public void CallVideoAppeared()
     {
