@@ -54,6 +54,9 @@ public class AudioController : MonoBehaviour
 
         audioSource = GetComponent<AudioSource>();
 
+        // A later copy, destroyed above, leaves the kept sound choice as it is.
+        if (instance != this) return;
+
         GlobalValue.AllSoundPlay = true;
 
         // Sound is on by default (1). The preference is read only when the instance starts in

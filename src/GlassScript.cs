@@ -24,9 +24,8 @@ public class GlassScript : MonoBehaviour {
         // The list holds the grandparent object, so this removes two levels up, not this object.
         gm.glasses.Remove(transform.parent.parent.gameObject);
         Destroy(transform.parent.transform.parent.gameObject);
-        gm.audioManager.clip = gm.ballBounce;
-        gm.audioManager.Play();
-        // Clip is swapped on the same source, so only the glass break sound is heard here.
+        // The bounce is a one-shot, so the clip swap on the same source does not cut it off.
+        gm.audioManager.PlayOneShot(gm.ballBounce);
         gm.audioManager.clip = gm.glassbreak;
         gm.audioManager.Play();
         // Removing an object not in the list leaves the count unchanged; win fires when it reaches

@@ -100,8 +100,8 @@ public class LevelComplete : MonoBehaviour {
         PlayerPrefs.SetInt("level", i);
 
         // Scene names must parse as integers. The next scene is the current name minus one,
-        // wrapped by 36. For example, "10" loads "9".
-        string num2 = ((int.Parse(SceneManager.GetActiveScene().name) - 1) % 36).ToString();
+        // wrapped by 36. For example, "10" loads "9" and "0" loads "35".
+        string num2 = ((int.Parse(SceneManager.GetActiveScene().name) + 35) % 36).ToString();
 
         SceneManager.LoadScene(num2);
 

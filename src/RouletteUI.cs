@@ -84,6 +84,8 @@ public class RouletteUI : MonoBehaviour
 
     public void StartSssR()
     {
+        // A spin hides the back button until its result has been shown; a tap meanwhile is ignored.
+        if (!BackButton.gameObject.activeSelf) return;
         // Only 1 or 0 do anything; other values ignore the tap.
         if (GlobalValue.VideoAppear == 1)
         {
@@ -181,6 +183,7 @@ public class RouletteUI : MonoBehaviour
         RewardViewName.text = reward.subText + (!(string.IsNullOrEmpty(reward.subText)) ? " " : string.Empty) + reward.text;
         RewardViewBase.gameObject.SetActive(true);
 
+        RewardViewIcon.sprite = reward.icon;
         RewardViewIcon.gameObject.SetActive(true);
 
         //生成金币

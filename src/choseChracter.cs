@@ -172,10 +172,10 @@ public class choseChracter : MonoBehaviour
             }
             xPos = 0;
         }
-        else if (hit.collider.transform.position.x == 0)
+        else if (hit.collider.transform.position.x == 0 && hit.collider.name != "questionMark(Clone)")
         {
-            // The value saved is the current unlock count.
-            PlayerPrefs.SetInt("selectedCharacter", PlayerPrefs.GetInt("character"));
+            // The centred jelly's name is saved as the chosen one, which Start centres again.
+            PlayerPrefs.SetString("chosenCharacter", hit.collider.name);
             PlayerPrefs.Save();
         }
     }

@@ -112,7 +112,7 @@ public class tapToPlay : MonoBehaviour {
 				}
 			}
 		}
-		GameObject.FindGameObjectWithTag ("jellyCube").GetComponent<JellyCube> ().springs = null;
+		this.jellyCube.GetComponent<JellyCube> ().springs = null;
 		Camera.main.GetComponent<Service_pelvetec>().CallVideoAppeared();
 		Camera.main.GetComponent<Service_pelvetec>().CallCommentAppeared ();
 	}

@@ -40,7 +40,7 @@ namespace HopIn {
             // reset.
             CanMoveAway = false;
             lineVerticalDown.localPosition = new Vector3(0, lineDownPosY, lineVerticalDown.localPosition.z);
-            lineVerticalUp.localPosition = new Vector3(0, lineUpPosY, lineVerticalDown.localPosition.z);
+            lineVerticalUp.localPosition = new Vector3(0, lineUpPosY, lineVerticalUp.localPosition.z);
         }
 
         public bool CanMoveAway {

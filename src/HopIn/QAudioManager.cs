@@ -40,15 +40,16 @@ namespace HopIn
             playerAudio = gameManager.Player.GetComponent<AudioSource>();
             mainCameraAudio = gameManager.mainCamera.GetComponent<AudioSource>();
 
-            // Only the player volume is restored from the saved choice here; the camera source
-            // keeps whatever volume it starts with until SoundCtrl runs.
+            // Both sources are set from the saved choice here, as SoundCtrl sets them.
             if (PlayerPrefsX.GetBool(gameManager.strIsSoundOn))
             {
                 playerAudio.volume = 1;
+                mainCameraAudio.volume = 1;
             }
             else
             {
                 playerAudio.volume = 0;
+                mainCameraAudio.volume = 0;
             }
         }
 

@@ -79,6 +79,7 @@ namespace HopIn
             txtScore = score.GetComponent<Text>();
             imgSound = iconSound.GetComponent<Image>();
             imgNewCharacter = btnNewCharacter.GetComponent<Image>();
+            txtAddedAcorns = plusAcornsVideoAd.GetComponent<Text>();
 
             txtAcornQty = acornQty.GetComponent<Text>();
             txtAcornQtyEnd = acornQtyEnd.GetComponent<Text>();
@@ -364,7 +365,7 @@ namespace HopIn
 
 		public void UpdatextAcornQty(){
 			txtAcornQty.text = string.Empty + PlayerPrefs.GetInt(gameManager.strAcorn);
-			txtAcornQtyEnd.text = PlayerPrefs.GetInt(gameManager.strAcorn) + "/100";
+			txtAcornQtyEnd.text = PlayerPrefs.GetInt(gameManager.strAcorn) + "/" + priceForOneCharacter;
 		}
 
         /// <summary>
@@ -381,7 +382,7 @@ namespace HopIn
             gamesCount++;
 			PanelsActivity(false, true, false);
 			txtBestScoreEnd.text = "最高分: " + PlayerPrefs.GetInt(gameManager.strBestScore);
-			txtAcornQtyEnd.text = PlayerPrefs.GetInt(gameManager.strAcorn) + "/100";
+			txtAcornQtyEnd.text = PlayerPrefs.GetInt(gameManager.strAcorn) + "/" + priceForOneCharacter;
 
             int i = Random.Range(1, 4);
 
@@ -397,7 +398,7 @@ namespace HopIn
 
 		/// <summary>
 		/// Starts at index 1, so the first sprite is never unlocked here. Each locked character
-		/// unlocks while the saved total is at least priceForOneCharacter, taking 100 acorns per
+		/// unlocks while the saved total is at least priceForOneCharacter, taking that price per
 		/// unlock. For example, 250 acorns at price 100 unlock two characters and leave 50.
 		/// </summary>
 		private void Check4NewCharacter(){
@@ -407,7 +408,7 @@ namespace HopIn
                 if (PlayerPrefs.GetInt(gameManager.strAcorn) >= priceForOneCharacter && !(PlayerPrefsX.GetBool(gameManager.strIsEarned + characterSprites[i].name))){
                     count += 1;
                     PlayerPrefsX.SetBool(gameManager.strIsEarned + characterSprites[i].name, true);
-                    PlayerPrefs.SetInt(gameManager.strAcorn, PlayerPrefs.GetInt(gameManager.strAcorn) - 100);
+                    PlayerPrefs.SetInt(gameManager.strAcorn, PlayerPrefs.GetInt(gameManager.strAcorn) - priceForOneCharacter);
 				}
 			}
 		}

@@ -23,6 +23,7 @@ namespace HopIn{
 
             if (gameManager.Player == null){
                 GetComponent<QMoveCamera>().enabled = false;
+                return;
             }
 
 			orgPos = transform.position;

@@ -245,13 +245,15 @@ public class HopInTests : IDisposable
     [Fact]
     public void BtnSoundFlipsVolumesAndIcon()
     {
+        PlayerPrefs.SetInt("SessionCount", 1);
         Open();
         AudioSource player = Ball.GetComponent<AudioSource>(), camera = cam.GetComponent<AudioSource>();
         Func<string> state = () => PlayerPrefsX.GetBool("IsSoundOn") + " " + player.volume + " " + camera.volume + " " + menu.iconSound.GetComponent<Image>().sprite.name;
-        menu.BtnSound();
-        Assert.Equal("False 0 0 Off", state());
+        Assert.Equal(0f, camera.volume);
         menu.BtnSound();
         Assert.Equal("True 1 1 On", state());
+        menu.BtnSound();
+        Assert.Equal("False 0 0 Off", state());
     }
 
     [Fact]
@@ -266,6 +268,9 @@ public class HopInTests : IDisposable
         menu.CallBackOnVideoIsRewardBtnClick();
         Assert.Equal(20, PlayerPrefs.GetInt("acorns"));
         Assert.Equal("MovedEye Ball BtnLocked", Faces());
+        menu.btnNewCharacter.SetActive(false);
+        menu.AfterVideoAd();
+        Assert.Equal("+0", Label(menu.plusAcornsVideoAd));
     }
 
     private void Build()

@@ -174,6 +174,13 @@ public class HotDogBlockTests : IDisposable
         Click("CNext");
         Assert.Equal("9", Scene());
         Assert.Equal("-10/9", PlayerPrefs.GetInt("level") + "/" + PlayerPrefs.GetInt("lastlevel"));
+        Host.RegisterScene("0", HotDog);
+        Host.RegisterScene("35", HotDog);
+        Host.LoadScene("0");
+        Host.Frame();
+        panel.SetActive(true);
+        Click("CNext");
+        Assert.Equal("35", Scene());
     }
 
     [Fact]
@@ -322,6 +329,10 @@ public class HotDogBlockTests : IDisposable
         Assert.Same(kept, AudioController.instance);
         Assert.All(HubSources(kept), s => Assert.Equal(1f, s.volume));
         Assert.False(kept.inGamePlaySound.isPlaying);
+        GlobalValue.AllSoundPlay = false;
+        Host.LoadScene("3.Start");
+        Host.Frame();
+        Assert.False(GlobalValue.AllSoundPlay);
     }
 
     [Fact]

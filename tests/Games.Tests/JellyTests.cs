@@ -204,11 +204,11 @@ public class JellyTests
         Tap(252f);
         Assert.Equal("jelly0:0 questionMark:3 jelly1:1.5", Row());
         Tap(540f);
-        Assert.Equal(1, PlayerPrefs.GetInt("selectedCharacter"));
         Tap(828f);
         Tap(828f);
         Tap(540f);
         Assert.Equal("jelly0:-3 questionMark:0 jelly1:-1.5", Row());
+        Assert.Equal("jelly0", PlayerPrefs.GetString("chosenCharacter"));
     }
 
     [Fact]

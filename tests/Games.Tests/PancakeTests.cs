@@ -188,6 +188,7 @@ public class PancakeTests : IDisposable
 
         GlobalValue.VideoAppear = 0;
         Spin.onClick.Invoke();
+        Spin.onClick.Invoke();
         Assert.False(Back.gameObject.activeSelf);
         Run(8.3f);
         Assert.Equal(50, PlayerPrefs.GetInt("Coin"));
