@@ -187,10 +187,10 @@ public class RouletteUI : MonoBehaviour
         RewardViewIcon.gameObject.SetActive(true);
 
         //生成金币
-        var obj4 = (GameObject)Instantiate(coinsPrefab, new Vector3(originPos.position.x - 0.2f, originPos.position.y, originPos.position.z), Quaternion.Euler(0.0f, 0.0f, 0.0f), parentsPos);
-        var obj3 = (GameObject)Instantiate(coinsPrefab, new Vector3(originPos.position.x + 0.2f, originPos.position.y, originPos.position.z), Quaternion.Euler(0.0f, 0.0f, 0.0f), parentsPos);
-        var obj2 = (GameObject)Instantiate(coinsPrefab, new Vector3(originPos.position.x, originPos.position.y + 0.2f, originPos.position.z), Quaternion.Euler(0.0f, 0.0f, 0.0f), parentsPos);
-        var obj1 = (GameObject)Instantiate(coinsPrefab, new Vector3(originPos.position.x, originPos.position.y - 0.2f, originPos.position.z), Quaternion.Euler(0.0f, 0.0f, 0.0f), parentsPos);
+        var obj4 = Instantiate(coinsPrefab, new Vector3(originPos.position.x - 0.2f, originPos.position.y, originPos.position.z), Quaternion.Euler(0.0f, 0.0f, 0.0f), parentsPos);
+        var obj3 = Instantiate(coinsPrefab, new Vector3(originPos.position.x + 0.2f, originPos.position.y, originPos.position.z), Quaternion.Euler(0.0f, 0.0f, 0.0f), parentsPos);
+        var obj2 = Instantiate(coinsPrefab, new Vector3(originPos.position.x, originPos.position.y + 0.2f, originPos.position.z), Quaternion.Euler(0.0f, 0.0f, 0.0f), parentsPos);
+        var obj1 = Instantiate(coinsPrefab, new Vector3(originPos.position.x, originPos.position.y - 0.2f, originPos.position.z), Quaternion.Euler(0.0f, 0.0f, 0.0f), parentsPos);
 
         //延迟一秒
         yield return new WaitForSeconds(1.0f);

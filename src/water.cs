@@ -24,7 +24,7 @@ public class water : MonoBehaviour
 		// Velocity is set only within 2.5 units of the player, to a fixed 1.25 upward. Farther
 		// away, only the shared speed changes, e.g. 250 × 0.016 s = 4 at 60 fps.
 		if (this.waterUp) {
-			if ((double)(this.jellyCube.transform.position.y - this.transform.position.y) > 2.5) {
+			if (this.jellyCube.transform.position.y - this.transform.position.y > 2.5) {
 				gameManager.waterSpeed = 250f * Time.deltaTime;
 			}
 			else {

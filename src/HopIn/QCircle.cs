@@ -229,7 +229,7 @@ namespace HopIn
             {
                 // A ring that is already coloured spreads its colour to all rings through
                 // ColorCtrl.
-                colorCtrl.PaintAll((Color32)circleDownSpriteR.color);
+                colorCtrl.PaintAll(circleDownSpriteR.color);
             }
         }
     }
