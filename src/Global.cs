@@ -128,9 +128,7 @@ public class Global : MonoBehaviour
         BestScore.GetComponent<Text>().text = PlayerPrefs.GetInt("Best", 0).ToString();
         CurrentScore.GetComponent<Text>().text = PanScore.text;
         // The whole score is added to the coin balance, e.g. 12 pancakes with 50 coins gives 62.
-        int b = int.Parse(PanScore.text + "");
-        int a = PlayerPrefs.GetInt("Coin") + b;
-        PlayerPrefs.SetInt("Coin", a);
+        PlayerPrefs.SetInt("Coin", PlayerPrefs.GetInt("Coin") + int.Parse(PanScore.text));
         coinCount.text = PlayerPrefs.GetInt("Coin").ToString();
         coinCount2.text = coinCount.text;
         coinCount3.text = coinCount.text;
@@ -151,8 +149,7 @@ public class Global : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("Coin") >= 100)
         {
-            int a = PlayerPrefs.GetInt("Coin") - 100;
-            PlayerPrefs.SetInt("Coin", a);
+            PlayerPrefs.SetInt("Coin", PlayerPrefs.GetInt("Coin") - 100);
             coinCount.text = PlayerPrefs.GetInt("Coin").ToString();
             coinCount2.text = coinCount.text;
             coinCount3.text = coinCount.text;

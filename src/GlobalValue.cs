@@ -84,7 +84,7 @@ public class GlobalValue : MonoBehaviour
     public static bool AllSoundPlay
     {
         // Stored as an int: only 1 reads as true, and any other value reads as false.
-        get { return PlayerPrefs.GetInt("allSoundPlay", 0) == 1 ? true : false; }
+        get { return PlayerPrefs.GetInt("allSoundPlay", 0) == 1; }
         set { PlayerPrefs.SetInt("allSoundPlay", value ? 1 : 0); }
     }
 

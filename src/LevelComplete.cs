@@ -101,9 +101,7 @@ public class LevelComplete : MonoBehaviour {
 
         // Scene names must parse as integers. The next scene is the current name minus one,
         // wrapped by 36. For example, "10" loads "9" and "0" loads "35".
-        string num2 = ((int.Parse(SceneManager.GetActiveScene().name) + 35) % 36).ToString();
-
-        SceneManager.LoadScene(num2);
+        SceneManager.LoadScene(((int.Parse(SceneManager.GetActiveScene().name) + 35) % 36).ToString());
 
         // LoadScene completes on the next frame, so the active scene here is still the one just
         // finished.

@@ -17,8 +17,7 @@ public class ServicePelvetecDongBlock : Service_pelvetec
     public void GetVideoCallback(string str)
     {
         // Only "true" or "false" parse; any other string throws.
-        bool x = bool.Parse(str);
-        if (x)
+        if (bool.Parse(str))
         {
             Debug.Log("+++++++++++");
         }

@@ -117,7 +117,7 @@ public class playerScript : MonoBehaviour
 		// This is a 1 in 10 chance per spawn. The coin sits on the pad just spawned, and resetting
 		// the value stops it repeating every frame.
 		if(coinRandom == 3){
-			GameObject newCoin = Instantiate(coin, new Vector3(spawnObje.transform.position.x, -0.4f, spawnObje.transform.position.z),Quaternion.identity); ;
+			GameObject newCoin = Instantiate(coin, new Vector3(spawnObje.transform.position.x, -0.4f, spawnObje.transform.position.z),Quaternion.identity);
 			newCoin.gameObject.name = "coin";
 			coinRandom = 0;
 		

@@ -36,7 +36,7 @@ namespace HopIn
                     // prefab matching two names is instantiated once per match.
                     if (charactersArray[j].name.Contains(charactersNames[i]))
                     {
-                        string res = string.Empty + charactersArray[j].name;
+                        string res = charactersArray[j].name;
                         // Each character spawns one unit left of the camera, at y 1 and z -0.43.
                         float characterPosX = gameManager.mainCamera.transform.position.x - 1;
                         charactersArray[j] = Instantiate(charactersArray[j], new Vector3(characterPosX, 1, -0.43f), Quaternion.identity);
@@ -44,7 +44,7 @@ namespace HopIn
                         charactersArray[j].transform.parent = charactersContainer.transform;
                         // Instantiate appends "(Clone)". Restoring the prefab name keeps the names
                         // stored in PlayerPrefs consistent with the objects.
-                        charactersArray[j].name = string.Empty + res;
+                        charactersArray[j].name = res;
                         characters.Add(charactersArray[j]);
 
 
@@ -57,7 +57,7 @@ namespace HopIn
             if (PlayerPrefs.GetString(gameManager.strSelectedCharacter) == string.Empty)
             {
                 PlayerPrefs.SetString(gameManager.strSelectedCharacter, "MovedEye");
-                PlayerPrefsX.SetBool($"{gameManager.strIsEarned}" + gameManager.strSelectedCharacter, true);
+                PlayerPrefsX.SetBool(gameManager.strIsEarned + gameManager.strSelectedCharacter, true);
             }
 
             SetCharacter(PlayerPrefs.GetString(gameManager.strSelectedCharacter));
@@ -109,7 +109,7 @@ namespace HopIn
                 if (characters[i].name.Contains(name))
                 {
                     PlayerPrefs.SetString(gameManager.strSelectedCharacter, name);
-                    PlayerPrefsX.SetBool($"{gameManager.strIsEarned}" + name, true);
+                    PlayerPrefsX.SetBool(gameManager.strIsEarned + name, true);
 
                 }
             }

@@ -140,7 +140,7 @@ namespace HopIn {
             });
 
             for (int j = 0; j < list.Count; j++) {
-                float posX = gameManager.Player.transform.position.x + lineWidth / 2 + gameItemsDistance * (j + 1) / 1 + xOffSet;
+                float posX = gameManager.Player.transform.position.x + lineWidth / 2 + gameItemsDistance * (j + 1) + xOffSet;
                 list[j].transform.position = new Vector3(posX, list[j].position.y, list[j].position.z);
                 list[j].gameObject.SetActive(true);
             }

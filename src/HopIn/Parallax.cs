@@ -73,7 +73,7 @@ namespace HopIn {
 
                 // An item is moved only when it is more than one item width from the player on
                 // either side.
-                if (distance > xOffset * 1) {
+                if (distance > xOffset) {
                     //Reposiciona no Fim da lista
                     Transform transformLast = lastFirst[1];
                     transformFirst.position = new Vector3(transformLast.position.x + xOffset, transformFirst.position.y, transformFirst.position.z);
