@@ -51,7 +51,7 @@ public class RouletteUI : MonoBehaviour
         //播放按钮动画
         StartCoroutine(ShowStartButtonAnimation()); 
 
-        StartSpinButton.onClick.AddListener(() => { StartSssR();});
+        StartSpinButton.onClick.AddListener(() => { OnStartSpinButtonClick();});
 
         BackButton.onClick.AddListener(() => { gameObject.SetActive(false); });//返回
         /// 计算转盘上每部分的始末比
@@ -82,7 +82,7 @@ public class RouletteUI : MonoBehaviour
         }
     }
 
-    public void StartSssR()
+    public void OnStartSpinButtonClick()
     {
         // A spin hides the back button until its result has been shown; a tap meanwhile is ignored.
         if (!BackButton.gameObject.activeSelf) return;
