@@ -66,24 +66,24 @@ public class DragPancke : MonoBehaviour, IDragHandler, IEndDragHandler, IBeginDr
                 PanScore.text = Global.PanCakesNumber.ToString();
                 // The button position is in screen pixels, so it is converted before spawning in
                 // world space.
-                Vector3 a = Camera.main.ScreenToWorldPoint(transform.position);
+                Vector3 dropPos = Camera.main.ScreenToWorldPoint(transform.position);
                 if (Camera.main.GetComponent<Global>().MyPancakes.Count > 0)
                 {
                     // A drop below the current top piece is lifted to 0.5 above it, e.g. top at
                     // 2.0 gives a spawn at y 2.5.
-                    if (a.y < Camera.main.GetComponent<Global>().MyPancakes[Camera.main.GetComponent<Global>().MyPancakes.Count - 1].transform.position.y)
+                    if (dropPos.y < Camera.main.GetComponent<Global>().MyPancakes[Camera.main.GetComponent<Global>().MyPancakes.Count - 1].transform.position.y)
                     {
-                        a.y = Camera.main.GetComponent<Global>().MyPancakes[Camera.main.GetComponent<Global>().MyPancakes.Count - 1].transform.position.y + 0.5f;
+                        dropPos.y = Camera.main.GetComponent<Global>().MyPancakes[Camera.main.GetComponent<Global>().MyPancakes.Count - 1].transform.position.y + 0.5f;
                     }
                 }
                 // The prefab asset itself is recoloured, so every later instance inherits the
                 // player colour.
                 Camera.main.GetComponent<Global>().PhysicPancake.GetComponent<SpriteRenderer>().color = Camera.main.GetComponent<Global>().Player.GetComponent<SpriteRenderer>().color;
-                GameObject a2 = Object.Instantiate(Camera.main.GetComponent<Global>().PhysicPancake, new Vector3(a.x, a.y, 0f), Quaternion.Euler(0, 0, 0));
+                GameObject pancake = Object.Instantiate(Camera.main.GetComponent<Global>().PhysicPancake, new Vector3(dropPos.x, dropPos.y, 0f), Quaternion.Euler(0, 0, 0));
                 // The sorting order follows the running count, so each new pancake draws over the
                 // ones beneath it.
-                a2.GetComponent<SpriteRenderer>().sortingOrder = Global.PanCakesNumber;
-                Camera.main.GetComponent<Global>().MyPancakes.Add(a2);// 松开游戏物体后放置为结果位置
+                pancake.GetComponent<SpriteRenderer>().sortingOrder = Global.PanCakesNumber;
+                Camera.main.GetComponent<Global>().MyPancakes.Add(pancake);// 松开游戏物体后放置为结果位置
                 transform.DOKill();
                 transform.DOScale(0.56f, 0.0f);
                 transform.GetChild(0).GetComponent<Image>().DOKill();
@@ -92,12 +92,12 @@ public class DragPancke : MonoBehaviour, IDragHandler, IEndDragHandler, IBeginDr
                 transform.GetChild(0).GetComponent<Image>().DOFade(0, 1.5f);
                 transform.position = storepos;
                 EndDrag = false;
-                Vector3 b = Camera.main.ScreenToWorldPoint(transform.position);
+                Vector3 restPos = Camera.main.ScreenToWorldPoint(transform.position);
                 if (Camera.main.GetComponent<Global>().MyPancakes.Count>1)
                 {
                     // The distance from the button's rest position to the piece below the new one
                     // decides when to zoom: under 3 world units, the camera grows.
-                    if (b.y - Camera.main.GetComponent<Global>().MyPancakes[Camera.main.GetComponent<Global>().MyPancakes.Count - 2].transform.position.y < 3f)
+                    if (restPos.y - Camera.main.GetComponent<Global>().MyPancakes[Camera.main.GetComponent<Global>().MyPancakes.Count - 2].transform.position.y < 3f)
                      Camera.main.GetComponent<Global>().GrowCamera();
                 }
             }

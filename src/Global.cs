@@ -105,9 +105,9 @@ public class Global : MonoBehaviour
         {
             PanCakesNumber += 1;
             PhysicPancake.GetComponent<SpriteRenderer>().color = Player.GetComponent<SpriteRenderer>().color;
-            GameObject ojb = Instantiate(PhysicPancake, new Vector3(Originpos.position.x, Originpos.position.y, 0f), Quaternion.Euler(0, 0, 0));
-            ojb.GetComponent<SpriteRenderer>().sortingOrder = PanCakesNumber;
-            MyPancakes.Add(ojb);// 松开游戏物体后放置为结果位置
+            GameObject pancake = Instantiate(PhysicPancake, new Vector3(Originpos.position.x, Originpos.position.y, 0f), Quaternion.Euler(0, 0, 0));
+            pancake.GetComponent<SpriteRenderer>().sortingOrder = PanCakesNumber;
+            MyPancakes.Add(pancake);// 松开游戏物体后放置为结果位置
             yield return new WaitForSeconds(0.2f);
             PanScore.text = PanCakesNumber.ToString();
         }
@@ -154,15 +154,15 @@ public class Global : MonoBehaviour
             coinCount2.text = coinCount.text;
             coinCount3.text = coinCount.text;
             // The count is captured before the list is cleared, because the coroutine needs it.
-            int b = MyPancakes.Count;
+            int pancakeCount = MyPancakes.Count;
             // Destroys by tag, so any object tagged Cake goes too, not only the listed pancakes.
-            GameObject[] gameObject = GameObject.FindGameObjectsWithTag("Cake");
-            for (int i = 0; i < gameObject.Length; i++)
+            GameObject[] cakes = GameObject.FindGameObjectsWithTag("Cake");
+            for (int i = 0; i < cakes.Length; i++)
             {
-                Destroy(gameObject[i]);
+                Destroy(cakes[i]);
             }
             MyPancakes.Clear();
-            StartCoroutine(pankCakesCoroutine(b));
+            StartCoroutine(pankCakesCoroutine(pancakeCount));
         }
         else
         {

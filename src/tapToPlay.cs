@@ -85,14 +85,14 @@ public class tapToPlay : MonoBehaviour {
 	{
 		this.characters = GameObject.FindGameObjectsWithTag ("jellyCube");
 		backBtn.SetActive (false);
-		foreach (GameObject gameObject in this.characters) {
+		foreach (GameObject character in this.characters) {
 			// Nothing is picked if the character chooser has already set its startGame flag.
 			if (!Camera.main.GetComponent <choseChracter> ().startGame) {
 				// The character standing exactly at x 0 is the chosen one. Every other candidate
 				// is destroyed, with a particle burst left at its position.
-				if (gameObject.transform.position.x == 0.0) {
-					GameObject.Find ("water").GetComponent <water> ().jellyCube = gameObject.gameObject;
-					this.jellyCube = gameObject.gameObject;
+				if (character.transform.position.x == 0.0) {
+					GameObject.Find ("water").GetComponent <water> ().jellyCube = character;
+					this.jellyCube = character;
 					this.jellyCube.GetComponent <JellyCube> ().enabled = true;
 					this.mainMenu.SetActive (false);
 					this.water.GetComponent <water> ().enabled = true;
@@ -102,12 +102,12 @@ public class tapToPlay : MonoBehaviour {
 					// holds.
 					GameObject.Find ("score").GetComponent<Text> ().color = gameManager.jellyCubeColor [Camera.main.GetComponent <cameraFollow> ().colorRandom];
 					Camera.main.GetComponent <choseChracter> ().enabled = false;
-					PlayerPrefs.SetString ("chosenCharacter", gameObject.gameObject.name);
+					PlayerPrefs.SetString ("chosenCharacter", character.name);
 					PlayerPrefs.Save ();
 				}
 				else {
-					this.characterPos = gameObject.transform.position;
-					Destroy(gameObject.gameObject);
+					this.characterPos = character.transform.position;
+					Destroy(character);
 					Instantiate (this.deadParticles, this.characterPos, Quaternion.Euler (270f, 0f, 0f));
 				}
 			}

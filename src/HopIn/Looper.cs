@@ -159,14 +159,14 @@ namespace HopIn {
                 //Nova posição da linha
                 Vector3 newPosition = new Vector3(posX + lineWidth, list[0].position.y, list[0].position.z);
                 //Criar Linha
-                Transform transform = Instantiate(list[0], newPosition, Quaternion.identity);
+                Transform newItem = Instantiate(list[0], newPosition, Quaternion.identity);
                 //Ajustar propriedade
-                transform.parent = list[0].parent.gameObject.transform;
-                transform.name = list[0].name + (i + 1);
+                newItem.parent = list[0].parent.gameObject.transform;
+                newItem.name = list[0].name + (i + 1);
 
-                list.Add(transform);
+                list.Add(newItem);
 
-                posX = transform.position.x;
+                posX = newItem.position.x;
             }
 
             return list;
